@@ -1,0 +1,56 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class coinsc : MonoBehaviour
+{
+    void Start()
+    {
+        List<Vector3> pos = new List<Vector3>();
+        Vector3 v1 = new Vector3(transform.position.x, transform.position.y, GameManager.game.lastpos.z - 10);
+        Vector3 v2 = new Vector3(transform.position.x - 2f, transform.position.y + 0.5f, GameManager.game.lastpos.z - 10);
+        Vector3 v3 = new Vector3(transform.position.x + 2f, transform.position.y + 0.5f, GameManager.game.lastpos.z - 10);
+        Vector3 v4 = new Vector3(transform.position.x - 3f, transform.position.y + 1.5f, GameManager.game.lastpos.z - 10);
+        Vector3 v5 = new Vector3(transform.position.x + 3f, transform.position.y + 1.5f, GameManager.game.lastpos.z - 10);
+
+        pos.Add(v1);
+        pos.Add(v2);
+        pos.Add(v3);
+        pos.Add(v4);
+        pos.Add(v5);
+
+        transform.position = pos[Random.Range(0, pos.Count)];
+
+    }
+
+    void Update()
+    {
+        if (transform.childCount > 0)
+        {
+            transform.GetChild(0).transform.Rotate(Vector3.forward, 500 * Time.deltaTime);
+
+        }
+        if (GameManager.game.start)
+        {
+            transform.Translate(Vector3.back * GameManager.game.timeSpawn * Time.deltaTime);
+
+        }
+
+        if (transform.localPosition.z <= -20f)
+        {
+            Destroy(gameObject);
+        }
+
+    }
+
+    void OnTriggerEnter(Collider col)
+    {
+        if (col.tag == "ball")
+        {
+            sound.sd.PlayCoinSd();
+            GameManager.game.CollectCoin(1);
+            Destroy(gameObject);
+        }
+    }
+
+
+}
