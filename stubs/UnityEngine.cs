@@ -141,7 +141,6 @@ public static class Mathf
 {
 	public const float Rad2Deg = 180 / MathF.PI;
 	public static float Clamp(float value, float min, float max) => Math.Clamp(value, min, max);
-	public static float Floor(float f) => MathF.Floor(f);
 }
 
 public static class Random { public static int Range(int min, int max) => System.Random.Shared.Next(min, max); }

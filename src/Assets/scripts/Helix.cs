@@ -6,7 +6,7 @@ public class Helix : MonoBehaviour {
     void Start () {
 
         int randomAngle = Random.Range (40, 260);
-        int truncAngle = (int)(Mathf.Floor (randomAngle / 10) * 10);
+        int truncAngle = randomAngle / 10 * 10;
         transform.localRotation = Quaternion.Euler (0f, 0f, truncAngle);
 
         if (truncAngle < 185) {
