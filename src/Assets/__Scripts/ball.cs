@@ -71,9 +71,9 @@ public class ball : MonoBehaviour
             ro += 20f;
 
             if(rota){
-                transform.rotation = Quaternion.Euler(0,90,ro);;
+                transform.rotation = Quaternion.Euler(0,90,ro);
             }else{
-                transform.rotation = Quaternion.Euler(ro,transform.rotation.y,transform.rotation.z);;
+                transform.rotation = Quaternion.Euler(ro,transform.rotation.y,transform.rotation.z);
             }
         }
         
