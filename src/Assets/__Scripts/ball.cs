@@ -150,11 +150,11 @@ public class ball : MonoBehaviour
         Destroy(pEffect);
     }
 
-    public void IOS_Shake(ImpactFeedback accout)
+    public void IOS_Shake(ImpactFeedback feedback)
     {
         if (iosDevice >= 10 && isShake)
         {
-            TapticManager.Impact(accout);
+            TapticManager.Impact(feedback);
         }
     }
 }
