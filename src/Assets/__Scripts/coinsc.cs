@@ -6,17 +6,11 @@ public class coinsc : MonoBehaviour
     void Start()
     {
         List<Vector3> pos = new List<Vector3>();
-        Vector3 v1 = new Vector3(transform.position.x, transform.position.y, GameManager.game.lastpos.z - 10);
-        Vector3 v2 = new Vector3(transform.position.x - 2f, transform.position.y + 0.5f, GameManager.game.lastpos.z - 10);
-        Vector3 v3 = new Vector3(transform.position.x + 2f, transform.position.y + 0.5f, GameManager.game.lastpos.z - 10);
-        Vector3 v4 = new Vector3(transform.position.x - 3f, transform.position.y + 1.5f, GameManager.game.lastpos.z - 10);
-        Vector3 v5 = new Vector3(transform.position.x + 3f, transform.position.y + 1.5f, GameManager.game.lastpos.z - 10);
-
-        pos.Add(v1);
-        pos.Add(v2);
-        pos.Add(v3);
-        pos.Add(v4);
-        pos.Add(v5);
+        pos.Add(new Vector3(transform.position.x, transform.position.y, GameManager.game.lastpos.z - 10));
+        pos.Add(new Vector3(transform.position.x - 2f, transform.position.y + 0.5f, GameManager.game.lastpos.z - 10));
+        pos.Add(new Vector3(transform.position.x + 2f, transform.position.y + 0.5f, GameManager.game.lastpos.z - 10));
+        pos.Add(new Vector3(transform.position.x - 3f, transform.position.y + 1.5f, GameManager.game.lastpos.z - 10));
+        pos.Add(new Vector3(transform.position.x + 3f, transform.position.y + 1.5f, GameManager.game.lastpos.z - 10));
 
         transform.position = pos[Random.Range(0, pos.Count)];
 
