@@ -20,7 +20,7 @@ public class coinsc : MonoBehaviour
     {
         if (transform.childCount > 0)
         {
-            transform.GetChild(0).transform.Rotate(Vector3.forward, 500 * Time.deltaTime);
+            transform.GetChild(0).Rotate(Vector3.forward, 500 * Time.deltaTime);
 
         }
         if (GameManager.game.start)
